@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Single train-mode music player that survives scene loads; any copy found later destroys itself
+/// in Awake.
+/// </summary>
+public class MusicTrain : MonoBehaviour {
+
+	
+	private static MusicTrain instance;
+	static bool musicON = true;
+	
+	public static MusicTrain Instance { 
+		get
+		{
+			if ( instance == null ){
+				instance = (MusicTrain) FindObjectOfType( typeof( MusicTrain ) );
+			}
+			return instance;
+		}
+	}
+	
+	
+	void Awake()
+	{
+	    // A stored 0 or a missing key turns music on; any other value turns it off.
+	    if (PlayerPrefs.GetInt("music") == 0) {
+						musicON = true;
+				} else {
+						musicON = false;
+				}
+		if( Instance != this )
+			Destroy( gameObject );
+		else	
+			DontDestroyOnLoad( gameObject );
+	}
+	
+	
+	void FixedUpdate() {
+		// Restarts the clip whenever it stops while "game_train" is loaded, so a Stop there lasts
+		// only one fixed step.
+		if(musicON)
+		if( !audio.isPlaying && Application.loadedLevelName == "game_train" )
+			Play();
+	}
+	
+	public void Play() {
+		audio.Play();			
+	}
+	
+	public void Stop() {
+		audio.Stop();
+	}
+}
