@@ -57,6 +57,8 @@ public static class Host
 			Console.WriteLine(Look(target));
 		else
 			target.SendMessage("OnPress", words[0] == "press");
+		// The engine's UI sends input within a frame, so a level it asks for loads at that frame's end.
+		Engine.LoadPending();
 	}
 
 	static string Look(GameObject g)
@@ -101,6 +103,55 @@ public static class Host
 				break;
 			case "exit":
 				Obj("MenuExit").With<MenuExit>();
+				break;
+			case "game_bomb":
+			case "game_voltage":
+			case "game_train":
+				Game(scene);
+				break;
+		}
+	}
+
+	static void Game(string scene)
+	{
+		Obj("FingerDetector").With<FingerDetector>();
+		Animation counter = Obj("Counter").With<UILabel>().With<Animation>().With<CountScript>().animation;
+		counter.Describe("GetReady", (0f, "getready"), (1f, "targetShow"));
+		counter.Describe("CounterAni", (0f, "three"), (1f, "two"), (2f, "one"), (3f, "go"), (3.5f, "startCounter"));
+		Obj("Description", -715);
+		Obj("Pause", 700);
+		Obj("YouLose");
+		Obj("YouMiss");
+		// Blood and the target are hidden until the scripts colour them in.
+		Obj("Blood").With<UISprite>().GetComponent<UISprite>().color = new Color(1, 1, 1, 0);
+		Obj("Diode").With<UISprite>();
+		Obj("Target").With<UISprite>().With<Animation>().GetComponent<UISprite>().color = new Color(1, 1, 1, 0);
+		foreach (string name in new[] { "Result", "GameMissDescrLabel", "GameMissLabel", "GameOverLabel", "MenuLabel", "NoLabel", "PauseLabel",
+			"ReplayLabel", "ReplayMissLabel", "ScoreLoseLabel", "ScoreLabel", "ScoreMissLabel", "ScoreBestLabel", "YesLabel", "DescrLabel" })
+			Obj(name).With<UILabel>();
+		Obj("PauseBut").With<UISprite>().With<ButtonClick>();
+		foreach (string name in new[] { "Menu", "Replay", "ReplayMiss", "Yes", "No" })
+			Obj(name).With<ButtonClick>();
+		switch (scene)
+		{
+			case "game_bomb":
+				Obj("MusicBomb").With<AudioSource>().With<MusicBomb>();
+				Obj("Beetle").With<UISprite>().With<Animation>();
+				foreach (string name in new[] { "Explosion", "Bomb", "Trace" })
+					Obj(name).With<UISprite>();
+				break;
+			case "game_voltage":
+				Obj("MusicVoltage").With<AudioSource>().With<MusicVoltage>();
+				foreach (string name in new[] { "Shadow", "ElectricShock", "Wire" })
+					Obj(name).With<UISprite>();
+				Obj("BSwitcher").With<Animation>();
+				break;
+			case "game_train":
+				Obj("MusicTrain").With<AudioSource>().With<MusicTrain>();
+				Obj("Traktor").With<Animation>();
+				Obj("Train").With<Animation>();
+				Obj("Horse").With<UISprite>().With<Animation>();
+				Obj("Rails").With<UISprite>();
 				break;
 		}
 	}

@@ -708,9 +708,10 @@ public class FingerDetector: MonoBehaviour
 	
 	IEnumerator digitGeneratorBomb()
 	{		
-		// Stops once the timer turns the diode red or the round is cancelled; the exact colour
-		// compare relies on both sides using the same literal.
-		while (diode.color != new Color(1,0,0,1) && !cancel)
+		// Stops once the timer turns the diode red or shows BOOM (a quick release repaints the diode
+		// grey before this loop sees red), or the round is cancelled; the exact colour compare
+		// relies on both sides using the same literal.
+		while (diode.color != new Color(1,0,0,1) && result.text != "BOOM" && !cancel)
 		{
 			// Int range excludes 100000, so always five digits shown.
 			int d = Random.Range(11111,100000);

@@ -51,8 +51,7 @@ namespace UnityEngine
 					Step(r);
 			foreach (Animation a in objects.ToList().Select(g => g.animation).Where(a => a != null))
 				a.Advance();
-			if (pendingLevel != null)
-				LoadPending();
+			LoadPending();
 		}
 
 		/// <summary>Clears every object, coroutine, setting and pending load, as a fresh start.</summary>
@@ -109,10 +108,12 @@ namespace UnityEngine
 			r.due = r.body.Current is WaitForSeconds w ? time + w.seconds : 0;
 		}
 
-		/// <summary>Destroys what DontDestroyOnLoad did not keep, lays out the level, then wakes and starts its new behaviours.</summary>
-		internal static void LoadPending()
+		/// <summary>Ends the frame that asked for a level, as input sent within it does: destroys what DontDestroyOnLoad did not keep, lays out the level, then wakes and starts its new behaviours.</summary>
+		public static void LoadPending()
 		{
 			string level = pendingLevel;
+			if (level == null)
+				return;
 			pendingLevel = null;
 			foreach (GameObject g in objects.Where(g => !g.kept).ToList())
 				Object.Destroy(g);

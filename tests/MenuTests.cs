@@ -57,9 +57,10 @@ public class MenuTests
 	[Fact]
 	public void LabelsFollowTheMachineLanguage()
 	{
-		string german = Play.Process("de_DE.UTF-8", "", "");
+		string german = Play.Process("de_DE.UTF-8", "", "click PreviewBomb\nwait 1.2\n");
 		Assert.Contains("label ModeLabel: Auswahlmodus", german);
 		Assert.Contains("label BackLabel: Zurück", german);
+		Assert.Contains("label ScoreLabel: Punktzahl: 0", german);
 
 		string russian = Play.Process("ru_RU.UTF-8", "", "look BackLabel\n");
 		Assert.Contains("label BombLabel: Бомба", russian);
