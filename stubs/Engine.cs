@@ -184,7 +184,7 @@ namespace UnityEngine
 		static readonly System.Random source = new System.Random();
 
 		/// <summary>The maximum is excluded.</summary>
-		public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
+		public static int Range(int min, int max) => source.Next(min, max);
 
 		/// <summary>Both ends are included.</summary>
 		public static float Range(float min, float max) => min + (max - min) * (source.Next(0, (1 << 24) + 1) / (float)(1 << 24));

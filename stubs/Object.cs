@@ -24,14 +24,14 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			GameObject g = (obj as GameObject) ?? (obj as Component)?.gameObject;
+			GameObject g = (GameObject)obj;
 			g.destroyed = true;
 			Engine.objects.Remove(g);
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			((obj as GameObject) ?? (obj as Component).gameObject).kept = true;
+			((GameObject)obj).kept = true;
 		}
 
 		public static Object FindObjectOfType(Type type)
