@@ -391,8 +391,6 @@ public class FingerDetector: MonoBehaviour
 				youmiss.transform.localPosition = new Vector3(0,-107,0);							
 				delay = 0;
 				cancel = true;			
-				SoundBomb.instance.playCancel();
-				SoundBomb.instance.playDisappointed();
 				// Yields one frame before breaking so the miss state is shown before the coroutine
 				// ends.
 				yield return null;
@@ -484,8 +482,6 @@ public class FingerDetector: MonoBehaviour
 				youmiss.transform.localPosition = new Vector3(0,-107,0);							
 				delay = 0;
 				cancel = true;			
-				SoundBomb.instance.playCancel();
-				SoundBomb.instance.playDisappointed();
 				yield return null;
 				break;
 			}
@@ -573,8 +569,6 @@ public class FingerDetector: MonoBehaviour
 				youmiss.transform.localPosition = new Vector3(0,-107,0);							
 				delay = 0;
 				cancel = true;			
-				SoundBomb.instance.playCancel();
-				SoundBomb.instance.playDisappointed();	
 				yield return null;
 				break;
 			}
@@ -708,10 +702,10 @@ public class FingerDetector: MonoBehaviour
 	
 	IEnumerator digitGeneratorBomb()
 	{		
-		// Stops once the timer turns the diode red or shows BOOM (a quick release repaints the diode
-		// grey before this loop sees red), or the round is cancelled; the exact colour compare
+		// Stops once the timer turns the diode red, the finger is lifted (a quick release repaints the
+		// diode grey before this loop sees red), or the round is cancelled; the exact colour compare
 		// relies on both sides using the same literal.
-		while (diode.color != new Color(1,0,0,1) && result.text != "BOOM" && !cancel)
+		while (diode.color != new Color(1,0,0,1) && isPressed && !cancel)
 		{
 			// Int range excludes 100000, so always five digits shown.
 			int d = Random.Range(11111,100000);

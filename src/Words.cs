@@ -324,7 +324,7 @@ public class Words : MonoBehaviour {
 			circuit = "電気回路";
 			train = "列車";
 			
-			back = "モードを選択";
+			back = "戻る";
 			selectmode = "選択モード";
 		}
 		else if(language == SystemLanguage.Russian){

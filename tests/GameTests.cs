@@ -71,6 +71,7 @@ public class GameTests
 			Play.More("wait 0.1", "release FingerDetector", "wait 0.5");
 			Assert.Equal("BOOM", Text("Result"));
 			Assert.True(PlayerPrefs.GetInt("bestbomb") >= 177);
+			Assert.Matches(@"label Result: \d{5}\n", Play.More("wait 1.9", "press FingerDetector", "wait 3.7"));
 		}
 		finally
 		{
@@ -85,7 +86,7 @@ public class GameTests
 	public void HoldingPastTheWindowLoses(string scene, string frames)
 	{
 		Play.Scene(scene);
-		string lost = Play.More("wait 1.1", "press FingerDetector", "wait 12", "look Explosion", "look ElectricShock");
+		string lost = Play.More("wait 1.1", "press FingerDetector", "wait 15", "look Explosion", "look ElectricShock");
 		Assert.Matches(frames, lost);
 		Assert.Equal(1, Alpha("Blood"));
 		Assert.Equal(-107, Y("YouLose"));
@@ -103,7 +104,9 @@ public class GameTests
 		Assert.Equal("-----", Text("Result"));
 		Assert.Equal(-107, Y("YouMiss"));
 
-		Assert.Contains("scene " + scene, Play.More("click ReplayMiss", "press FingerDetector", "wait 3.6", "release FingerDetector", "wait 0.2"));
+		string missed = Play.More("click ReplayMiss", "press FingerDetector", "wait 3.6", "release FingerDetector", "wait 0.2");
+		Assert.Contains("scene " + scene, missed);
+		Assert.Single(Regex.Matches(missed, "audio SoundBomb disappointed"));
 		Assert.Equal("-----", Text("Result"));
 		Assert.Equal(-107, Y("YouMiss"));
 	}
