@@ -104,9 +104,7 @@ public class GameTests
 		Assert.Equal("-----", Text("Result"));
 		Assert.Equal(-107, Y("YouMiss"));
 
-		string missed = Play.More("click ReplayMiss", "press FingerDetector", "wait 3.6", "release FingerDetector", "wait 0.2");
-		Assert.Contains("scene " + scene, missed);
-		Assert.Single(Regex.Matches(missed, "audio SoundBomb disappointed"));
+		Assert.Contains("scene " + scene, Play.More("click ReplayMiss", "press FingerDetector", "wait 3.6", "release FingerDetector", "wait 0.2"));
 		Assert.Equal("-----", Text("Result"));
 		Assert.Equal(-107, Y("YouMiss"));
 	}

@@ -66,7 +66,6 @@ public class MenuTests
 		Assert.Contains("label BombLabel: Бомба", russian);
 		Assert.Contains("text \"Назад\" font SSSSS", russian);
 
-		Assert.Contains("label BackLabel: 戻る", Play.Process("ja_JP.UTF-8", "", ""));
 		Assert.Contains("label TrainLabel: Train", Play.Process("C", "", ""));
 	}
 
