@@ -45,7 +45,7 @@ public class LTBezier {
 		int high = (int)this.len;
 		int index = 0;
 		while (low < high) {
-			index = low + (int)(((float)(high - low) / 2.0f));
+			index = low + (high - low) / 2;
 				if (this.arcLengths[index] < targetLength) {
 				low = index + 1;
 			} else {
@@ -59,7 +59,7 @@ public class LTBezier {
 			index = 0;
 		}
 		
-		return (index +  (targetLength - this.arcLengths[index]) / (this.arcLengths[index + 1] - this.arcLengths[index])) / (float)this.len;
+		return (index +  (targetLength - this.arcLengths[index]) / (this.arcLengths[index + 1] - this.arcLengths[index])) / this.len;
 	}
 	
 	private UnityEngine.Vector3 bezierPoint(float t) {
